@@ -37,13 +37,13 @@ public class scr_FootAnimations : MonoBehaviour {
 				}
 			
 			// Direction vector built from the axes: straight moves take one branch, diagonals
-			// another; left and right are mirrored relative to the input sign.
+			// another.
 			if (Input.GetAxisRaw (xAxisName) < 0 && Input.GetAxisRaw (yAxisName)<0.01f && Input.GetAxisRaw (yAxisName)>-0.01f) { 
-				position+=new Vector3(1f,0f,0f);
+				position-=new Vector3(1f,0f,0f);
 				anim.Play(animationName);
 				}
 			if (Input.GetAxisRaw (xAxisName) > 0 && Input.GetAxisRaw (yAxisName)<0.01f && Input.GetAxisRaw (yAxisName)>-0.01f) { 
-				position-=new Vector3(1f,0f,0f);
+				position+=new Vector3(1f,0f,0f);
 				anim.Play(animationName);
 				}
 			if (Input.GetAxisRaw (xAxisName) < 0.01f && Input.GetAxisRaw (xAxisName) > -0.01f && Input.GetAxisRaw (yAxisName)>0) { 

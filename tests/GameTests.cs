@@ -69,4 +69,27 @@ public class GameTests {
 		Assert.Equal("150",text("Score"));
 		Assert.Equal("2x",text("Multiplier"));
 	}
+
+	[Fact]
+	public void FeetShowAndTurnTowardTheWalk() {
+		Host.start(1);
+		Host.command("wait 0.02");
+		GameObject playerOne=find("Player one");
+		Assert.False(playerOne.GetComponent<SpriteRenderer>().enabled);
+		// The straight and the diagonal directions all turn the hero toward where he walks.
+		foreach ((int x, int y) in new[] { (-1,0), (-1,1), (0,1), (1,1), (1,0), (1,-1), (0,-1), (-1,-1) }) {
+			Host.command("axis Heroe one horizontal "+x);
+			Host.command("axis Heroe one vertical "+y);
+			Host.command("wait 1");
+			Assert.True(playerOne.GetComponent<SpriteRenderer>().enabled);
+			Assert.Equal((Math.Atan2(y,x)*180/Math.PI+360)%360,playerOne.transform.eulerAngles.z,0.5);
+		}
+		Assert.Equal("redanim",playerOne.GetComponent<Animator>().state);
+		Host.command("axis Heroe one horizontal 0");
+		Host.command("axis Heroe one vertical 0");
+		Host.command("axis Heroe two vertical 1");
+		Host.command("wait 0.02");
+		Assert.False(playerOne.GetComponent<SpriteRenderer>().enabled);
+		Assert.Equal("blueanim",find("Player two").GetComponent<Animator>().state);
+	}
 }
