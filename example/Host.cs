@@ -97,6 +97,7 @@ public static class Host {
 
 		GameObject bullet=make("Bullet","Bullet",0,0,true);
 		bullet.AddComponent<Collider2D>().radius=0.1f;
+		bullet.AddComponent<scr_Bullet>().speed=6;
 		GameObject spider=make("Spider","Enemy",0,0,true);
 		spider.AddComponent<Collider2D>().radius=0.4f;
 		spider.AddComponent<Animator>().Play("spideranim");
