@@ -130,10 +130,10 @@ public class GameTests {
 		Assert.InRange(one.position.x,-8.58f,-8.5f);
 		Assert.InRange(two.position.x,0.42f,0.5f);
 
+		Host.command("axis Heroe one horizontal 1");
 		place(bullet,"Player one");
 		Host.command("wait 0.02");
 		Vector3 over=one.position;
-		Host.command("axis Heroe one horizontal 1");
 		Host.command("wait 1");
 		Assert.Equal(over,one.position);
 	}
