@@ -85,12 +85,10 @@ namespace UnityEngine {
 						continue;
 					if (Vector3.Distance(a.transform.position,b.transform.position)>=a.radius+b.radius)
 						touching.Remove((a,b));
-					else if (touching.Add((a,b))) {
-						foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>())
-							call(script,"OnTriggerEnter2D",b);
-						foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>())
-							call(script,"OnTriggerEnter2D",a);
-					}
+					else if (touching.Add((a,b)))
+						foreach ((Collider2D self, Collider2D other) in new[] { (a,b), (b,a) })
+							foreach (MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour>())
+								call(script,"OnTriggerEnter2D",other);
 				}
 		}
 	}
