@@ -38,7 +38,9 @@ namespace UnityEngine {
 				script.started=true;
 				call(script,"Start");
 			}
-			foreach (MonoBehaviour script in scripts())
+			// Scripts added from here on start next frame, so the list holds for the rest of this one.
+			List<MonoBehaviour> running=scripts();
+			foreach (MonoBehaviour script in running)
 				call(script,"FixedUpdate");
 			foreach (GameObject o in objects) {
 				Rigidbody2D body=o.GetComponent<Rigidbody2D>();
@@ -46,9 +48,9 @@ namespace UnityEngine {
 					o.transform.position+=new Vector3(body.velocity.x*Time.deltaTime,body.velocity.y*Time.deltaTime,0);
 			}
 			triggers();
-			foreach (MonoBehaviour script in scripts())
+			foreach (MonoBehaviour script in running)
 				call(script,"Update");
-			foreach (MonoBehaviour script in scripts())
+			foreach (MonoBehaviour script in running)
 				script.resume();
 			if (Application.next>=0) {
 				int level=Application.next;
